@@ -15,6 +15,7 @@ public class Setting : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		LoadInfo();
 	}
 	
 	// Update is called once per frame

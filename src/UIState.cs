@@ -4,7 +4,7 @@ public class UIState : MonoBehaviour
 {
 	public enum UI_STATE
 	{
-		HOME,GAMEPLAY
+		WELCOME,HOME,GAMEPLAY
 	}
 
 	public UI_STATE currenState;
@@ -35,7 +35,7 @@ public class UIState : MonoBehaviour
 			_instance = this;
 			DontDestroyOnLoad(gameObject);
 
-			currenState = UI_STATE.HOME;
+			currenState = UI_STATE.WELCOME;
 		}
 	}
 

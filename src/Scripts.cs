@@ -1,0 +1,5 @@
+public static class Scripts
+{
+    public static LevelScripts levelScript;
+    public static InterfaceScripts interfaceScript;
+}
