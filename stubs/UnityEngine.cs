@@ -210,7 +210,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     public static class Mathf
@@ -338,7 +337,7 @@ namespace UnityEngine
 
         public static readonly List<GameObject> roots = new List<GameObject>();
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        public static double time;
+        internal static double time;
         internal static bool loading;
         internal static readonly List<GameObject> doomed = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();

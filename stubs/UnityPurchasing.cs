@@ -83,8 +83,11 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder) =>
-            listener.OnInitialized(new UnpaidStore { listener = listener, products = builder.products }, new UnpaidStore());
+        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+        {
+            UnpaidStore store = new UnpaidStore { listener = listener, products = builder.products };
+            listener.OnInitialized(store, store);
+        }
     }
 
     class UnpaidStore : IStoreController, IExtensionProvider, IAppleExtensions
