@@ -436,7 +436,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
-            Active(roots).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled);
+            Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().Where(b => b.enabled);
     }
 }
 
