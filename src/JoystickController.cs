@@ -52,7 +52,6 @@ public class JoystickController : MonoBehaviour, IPointerEnterHandler, IPointerE
     {
         if (isTouch)
         {
-            if (typeJoystick == TypeJoystick.Camera)
             {
                 Touch[] touches = Input.touches;
                 for (int i = 0; i < touches.Length; i++)
@@ -64,7 +63,9 @@ public class JoystickController : MonoBehaviour, IPointerEnterHandler, IPointerE
                     }
                 }
 
-                Vector2 positionTouch = Camera.main.ScreenToWorldPoint(touches[this.touchIndex].position);
+                if (this.touchIndex >= touches.Length) return;
+
+                Vector2 positionTouch = typeJoystick == TypeJoystick.Camera ? (Vector2)Camera.main.ScreenToWorldPoint(touches[this.touchIndex].position) : touches[this.touchIndex].position;
                 positionTouch -= new Vector2(transform.position.x, transform.position.y);
 
                 angleRotate = Vector2.Angle(positionTouch, default_Direct) * -Mathf.Sign(Vector3.Cross(positionTouch, default_Direct).z);

@@ -98,7 +98,7 @@ public class MapMenu : MonoBehaviour
 
 			isActive = PlayerPrefs.GetInt("Mission"+currentIndex.ToString(),0);
 		}
-		while(isActive == 1);
+		while(isActive == 1 && currentIndex < missionElement.Length);
 		
 	}
 

@@ -114,6 +114,7 @@ public class MasterCenter_IOS : MonoBehaviour
 
     void RequestAdmobInterstitial()
     {
+        if (AdmobInterstitial != null) AdmobInterstitial.Destroy();
         AdmobInterstitial = new InterstitialAd(admobFullAdsId);
 
         AdmobInterstitial.LoadAd(createAdmobRequest());

@@ -20,7 +20,7 @@ public class UIState : MonoBehaviour
 	// Use this for initialization
 	void Awake () 
 	{
-		if(FindObjectsOfType(typeof(ShopSprite)).Length > 1)
+		if(FindObjectsOfType(typeof(UIState)).Length > 1)
 		{
 			Destroy(this.gameObject);
 			return;

@@ -28,6 +28,7 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string id) => this.id = id;
         public void LoadAd(AdRequest request) => loaded = true;
         public bool IsLoaded() => loaded;
+        public void Destroy() => loaded = false;
 
         public void Show()
         {

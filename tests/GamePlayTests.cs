@@ -60,9 +60,20 @@ public class GamePlayTests : GameTest
         Assert.Equal(2, types.Count);
     }
 
-    [Fact]
-    public void JoystickTellsTheDirectionOfTheTouchAndNoneWhenLeft()
+    [Theory]
+    [InlineData(RenderMode.ScreenSpaceCamera)]
+    [InlineData(RenderMode.ScreenSpaceOverlay)]
+    public void JoystickTellsTheDirectionOfTheTouchAndNoneWhenLeft(RenderMode mode)
     {
+        // On an overlay canvas the joystick's position is its screen point.
+        System.Action gamePlay = Host.scenes["GamePlay"];
+        Host.scenes["GamePlay"] = () =>
+        {
+            gamePlay();
+            Canvas hud = Root("HUD").GetComponent<Canvas>();
+            hud.renderMode = mode;
+            if (mode == RenderMode.ScreenSpaceOverlay) hud.transform.Find("Joystick").localPosition = new Vector3(208, 216, 0);
+        };
         Run("MapMenu.LoadMissionInfo 1", "MapMenu.Play");
         JoystickController joystick = Find<JoystickController>();
         List<TouchPosition> seen = new List<TouchPosition>();

@@ -26,6 +26,12 @@ public class HomeTests : GameTest
 
         Run("key C");
         Assert.Equal(0, PlayerPrefs.GetInt("StartShop"));
+
+        // A shop sprite kept from before beside the scene's own: the scene's UI state still takes its place.
+        foreach (GameObject go in Host.roots.Where(g => g.name != "ShopSprite").ToArray()) Object.DestroyImmediate(go);
+        Program.Start();
+        Assert.True(UIState.Instance != null);
+        Assert.True(Find<HomeManager>().loadingBar.activeSelf);
     }
 
     [Fact]
@@ -48,6 +54,14 @@ public class HomeTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("CurrentMission"));
         Assert.NotNull(Find<LevelScripts>());
         Assert.Null(Find<MapMenu>());
+
+        // The last mission done: every mission shows and each can be chosen.
+        for (int i = 1; i <= 5; i++) PlayerPrefs.SetInt("Mission" + i, 1);
+        Launch(false);
+        Run("wait 5", "MapMenu.LoadMissionInfo 5");
+        map = Find<MapMenu>();
+        Assert.All(map.missionElement, m => Assert.True(m.activeSelf));
+        Assert.Equal("Mission 5", map.missionLabel.text);
     }
 
     [Fact]
