@@ -52,28 +52,23 @@ public class JoystickController : MonoBehaviour, IPointerEnterHandler, IPointerE
     {
         if (isTouch)
         {
+            Touch[] touches = Input.touches;
+            for (int i = 0; i < touches.Length; i++)
             {
-                Touch[] touches = Input.touches;
-                for (int i = 0; i < touches.Length; i++)
+                if (touches[i].position.x < Screen.width / 2)
                 {
-                    if (touches[i].position.x < Screen.width / 2)
-                    {
-                        this.touchIndex = i;
-                        break;
-                    }
+                    this.touchIndex = i;
+                    break;
                 }
-
-                if (this.touchIndex >= touches.Length) return;
-
-                Vector2 positionTouch = typeJoystick == TypeJoystick.Camera ? (Vector2)Camera.main.ScreenToWorldPoint(touches[this.touchIndex].position) : touches[this.touchIndex].position;
-                positionTouch -= new Vector2(transform.position.x, transform.position.y);
-
-                angleRotate = Vector2.Angle(positionTouch, default_Direct) * -Mathf.Sign(Vector3.Cross(positionTouch, default_Direct).z);
-                imageFocus.transform.localEulerAngles = new Vector3(0, 0, angleRotate);
-
-                
-                
             }
+
+            if (this.touchIndex >= touches.Length) return;
+
+            Vector2 positionTouch = typeJoystick == TypeJoystick.Camera ? (Vector2)Camera.main.ScreenToWorldPoint(touches[this.touchIndex].position) : touches[this.touchIndex].position;
+            positionTouch -= new Vector2(transform.position.x, transform.position.y);
+
+            angleRotate = Vector2.Angle(positionTouch, default_Direct) * -Mathf.Sign(Vector3.Cross(positionTouch, default_Direct).z);
+            imageFocus.transform.localEulerAngles = new Vector3(0, 0, angleRotate);
 
             if (OnTouchJoystick != null)
             {
