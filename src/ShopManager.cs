@@ -326,7 +326,7 @@ public class ShopManager: MonoBehaviour
 		else
 		{
 
-			GameData.weaponEquipedNumber = Mathf.Clamp(GameData.weaponEquipedNumber = GameData.weaponEquipedNumber - 1,0, 3);
+			GameData.weaponEquipedNumber = Mathf.Clamp(GameData.weaponEquipedNumber - 1,0, 3);
 			GameData.EquipItem("gun",_index, 0);
 		}
 	}
@@ -354,7 +354,7 @@ public class ShopManager: MonoBehaviour
 		}
 		else
 		{
-			GameData.itemsEquipedNumber = Mathf.Clamp(GameData.itemsEquipedNumber = GameData.itemsEquipedNumber - 1,0, 10);
+			GameData.itemsEquipedNumber = Mathf.Clamp(GameData.itemsEquipedNumber - 1,0, 10);
 			GameData.EquipItem("item",_index, 0);
 		}
 	}
