@@ -53,12 +53,12 @@ public class MasterCenter_IOS : MonoBehaviour
         {
             DontDestroyOnLoad(gameObject);
             master = this;
-            Inializate();
+            Initialize();
         }
 
     }
 
-    void Inializate()
+    void Initialize()
     {
         iRemoveAds = PlayerPrefs.GetInt("ZombieStrikeAds");
 
